@@ -8,7 +8,7 @@ using UnityEngine;
 public class master_puzzle : MonoBehaviour {
 
 //  Tile holder
-	public tile_p[] tiles;
+	public tile_m[] tiles;
 
 //  Main game objects
 //  grid object
@@ -73,6 +73,9 @@ public class master_puzzle : MonoBehaviour {
 //  Pause button for functionality
 	private pause_button pause_handler;
 
+//  Particles for matches
+	public particle_handler particles;
+
 //  Colors 
 
 	public Color red;
@@ -107,6 +110,7 @@ public class master_puzzle : MonoBehaviour {
 		moves = GameObject.Find ("moves").GetComponent <moves_handler_m> ();
 
 		pause_handler = GameObject.Find ("m_pause").GetComponent <pause_button> ();
+		particles = GameObject.Find ("particle_system").GetComponent <particle_handler> ();
 
 		mix_sound = GameObject.Find ("mix_sound").GetComponent <sound_effect>();
 		match_sound = GameObject.Find ("match_sound").GetComponent <sound_effect>();
@@ -125,10 +129,10 @@ public class master_puzzle : MonoBehaviour {
 		GameObject[] temp = GameObject.FindGameObjectsWithTag ("tile");
 		// Fixed at 25 objects, one per board cell; if fewer than 25 tagged objects exist, the
 		// remaining slots stay null and the per-tile loops over 25 would fail on them.
-		tiles = new tile_p[25];
+		tiles = new tile_m[25];
 
 		for(int i = 0; i < temp.Length; i++) {
-			tiles[i] = temp[i].GetComponent <tile_p>();
+			tiles[i] = temp[i].GetComponent <tile_m>();
 		}
 
 		

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class tile : MonoBehaviour {
 
-    private master m;
+    private master_puzzle m;
 
     /// <summary>
     /// Only "up", "down", "left" and "right" move the tile; any other value leaves it in place.
@@ -21,7 +21,7 @@ public class tile : MonoBehaviour {
 
     void Start()
     {
-        m = GameObject.Find("background").GetComponent<master>();
+        m = GameObject.Find("background").GetComponent<master_puzzle>();
         in_use = false;
         moving = false;
         matched = false;

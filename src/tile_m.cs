@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class tile_m : MonoBehaviour {
 
-	master_m m;
+	master_puzzle m;
 	public string move_direction = "up";
 	public Vector3 move_target = new Vector3(0.0f, 0.0f, -1.0f);
 	public bool to_scale = false;
@@ -15,9 +15,9 @@ public class tile_m : MonoBehaviour {
 	public Color target_color = new Color(1.0f, 1.0f, 1.0f);
 	
 	void Start () {
-		// Needs a GameObject named "background" carrying master_m when Start runs. Every branch
+		// Needs a GameObject named "background" carrying master_puzzle when Start runs. Every branch
 		// after movement reads m.
-		m = GameObject.Find ("background").GetComponent<master_m> ();
+		m = GameObject.Find ("background").GetComponent<master_puzzle> ();
 	}
 	
 	void Update () {
