@@ -49,7 +49,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        internal bool started;
+        public bool started;
 
         public void StartCoroutine(IEnumerator routine)
         {
@@ -59,7 +59,32 @@ namespace UnityEngine
 
     public class Transform : Component
     {
-        public Vector3 position;
+        Vector3 world;
+        Transform parent;
+        List<Transform> children = new List<Transform>();
+
+        // Children move with their parent
+        public Vector3 position
+        {
+            get { return world; }
+            set
+            {
+                foreach (Transform child in children)
+                {
+                    Vector3 p = child.position;
+                    child.position = new Vector3(p.x + value.x - world.x, p.y + value.y - world.y, p.z + value.z - world.z);
+                }
+                world = value;
+            }
+        }
+
+        public void SetParent(Transform new_parent)
+        {
+            if (parent != null) parent.children.Remove(this);
+            parent = new_parent;
+            if (parent != null) parent.children.Add(this);
+        }
+
         public Vector3 localScale = new Vector3(1f, 1f, 1f);
         public Vector3 eulerAngles;
 
