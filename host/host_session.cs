@@ -56,8 +56,15 @@ public class host_session
         }
     }
 
+    // A scene is first drawn, and so can first be tapped, after its first frame
+    static void drawn()
+    {
+        if (engine.behaviours.Exists(b => !b.started)) engine.frame();
+    }
+
     void click(string name)
     {
+        drawn();
         GameObject target = GameObject.Find(name);
         if (target == null) output.WriteLine("no " + name + " here");
         else if (!ui_tap.tap(target)) output.WriteLine(name + " can't be tapped");
@@ -66,6 +73,7 @@ public class host_session
 
     void key(string name)
     {
+        drawn();
         Input.keys_down.Add(name);
         engine.frame();
     }
@@ -80,6 +88,7 @@ public class host_session
             output.WriteLine("swipe up, down, left or right");
             return;
         }
+        drawn();
         float reach = Screen.height / 5f;
         for (int step = 0; step <= 4; step++)
         {
@@ -128,8 +137,7 @@ public class host_session
 
     public void show()
     {
-        // A scene is first drawn after its first frame
-        if (engine.behaviours.Exists(b => !b.started)) engine.frame();
+        drawn();
         output.WriteLine("== " + engine.loaded_scene + " (banner " + (ad_banner.showing ? "shown" : "hidden") + ")");
         string[,] board = null;
         foreach (GameObject go in engine.objects.ToArray())
