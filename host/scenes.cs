@@ -259,6 +259,11 @@ public static class scenes
         challenge_mixmatch master = obj("background", 0f, 0f).AddComponent<challenge_mixmatch>();
         master.black_tiles_row_0 = master.black_tiles_row_1 = master.black_tiles_row_2 = master.black_tiles_row_3 = master.black_tiles_row_4 = "00000";
         master.mixmatch = mixmatch;
+        // An open board: every primary is dealt and every colour may mix and match
+        foreach (System.Reflection.FieldInfo field in typeof(challenge_mixmatch).GetFields())
+        {
+            if (field.FieldType == typeof(bool) && (field.Name.StartsWith("add_") || field.Name.StartsWith("can_"))) field.SetValue(master, true);
+        }
     }
 
     static void stars()
