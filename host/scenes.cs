@@ -28,9 +28,9 @@ public static class scenes
         switch (name)
         {
             case "menu": menu(); break;
-            case "moves": moves(); break;
-            case "speed": speed(); break;
-            case "endless": endless(); break;
+            case "moves": board<moves_handler_m, tile_m, master_puzzle>("moves", "100"); break;
+            case "speed": board<time_handler, tile_s, master_s>("time", "60"); break;
+            case "endless": board<moves_handler, tile_e, master_e>("moves", "0"); break;
             case "hs-moves": results<score_moves, facebook_button_m, twitter_button_m, moves_button>("m", false); break;
             case "hs-speed": results<score_speed, facebook_button_s, twitter_button_s, speed_button>("s", false); break;
             case "hs-endless": results<score_endless, facebook_button_e, twitter_button_e, endless_button>("e", true); break;
@@ -143,31 +143,15 @@ public static class scenes
         }
     }
 
-    static void moves()
+    // A main-mode board: its counter, restart button, tiles and controller
+    static void board<TCounter, TTile, TMaster>(string counter, string start)
+        where TCounter : Component, new() where TTile : Component, new() where TMaster : Component, new()
     {
         board_parts();
-        child(label("moves", 0f, 3f, "100"), GameObject.Find("moves_background")).AddComponent<moves_handler_m>();
+        child(label(counter, 0f, 3f, start), GameObject.Find("moves_background")).AddComponent<TCounter>();
         button("restart_button", 2.5f, -5.5f).AddComponent<restart_button>();
-        tiles<tile_m>();
-        obj("background", 0f, 0f).AddComponent<master_puzzle>();
-    }
-
-    static void speed()
-    {
-        board_parts();
-        child(label("time", 0f, 3f, "60"), GameObject.Find("moves_background")).AddComponent<time_handler>();
-        button("restart_button", 2.5f, -5.5f).AddComponent<restart_button>();
-        tiles<tile_s>();
-        obj("background", 0f, 0f).AddComponent<master_s>();
-    }
-
-    static void endless()
-    {
-        board_parts();
-        child(label("moves", 0f, 3f, "0"), GameObject.Find("moves_background")).AddComponent<moves_handler>();
-        button("restart_button", 2.5f, -5.5f).AddComponent<restart_button>();
-        tiles<tile_e>();
-        obj("background", 0f, 0f).AddComponent<master_e>();
+        tiles<TTile>();
+        obj("background", 0f, 0f).AddComponent<TMaster>();
     }
 
     static void results<TScore, TFacebook, TTwitter, TAgain>(string mode, bool endless)
