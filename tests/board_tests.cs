@@ -34,6 +34,16 @@ public class board_tests
     }
 
     [Fact]
+    public void the_desktop_build_moves_by_arrow_keys_not_swipes()
+    {
+        game g = new game(null, RuntimePlatform.WindowsPlayer);
+        g.run("click moves_button", "swipe left", "wait 0.4");
+        Assert.Equal("moves: \"100\"", g.line("moves"));
+        g.run("key left", "wait 0.4");
+        Assert.Equal("moves: \"99\"", g.line("moves"));
+    }
+
+    [Fact]
     public void speed_run_ends_when_the_clock_runs_out()
     {
         game g = new game();
@@ -77,6 +87,10 @@ public class board_tests
         g.run("click m_pause", "wait 2");
         Assert.Equal(1f, Time.timeScale);
         Assert.NotEqual(clock, g.line("time"));
+        g.run("click m_pause", "click restart_button");
+        Assert.Equal("speed", g.scene);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal("time: \"60\"", g.line("time"));
     }
 
     [Fact]
