@@ -129,9 +129,8 @@ public class host_session
         field.SetValue(component, Convert.ChangeType(a[3], field.FieldType, CultureInfo.InvariantCulture));
     }
 
-    static bool inView(Vector3 p)
+    static bool inView(Vector3 p, Vector3 eye)
     {
-        Vector3 eye = GameObject.Find("Main Camera").transform.position;
         return Math.Abs(p.x - eye.x) <= 3.6f && Math.Abs(p.y - eye.y) <= 6.4f;
     }
 
@@ -140,9 +139,10 @@ public class host_session
         drawn();
         output.WriteLine("== " + engine.loaded_scene + " (banner " + (ad_banner.showing ? "shown" : "hidden") + ")");
         string[,] board = null;
+        Vector3 eye = GameObject.Find("Main Camera").transform.position;
         foreach (GameObject go in engine.objects.ToArray())
         {
-            if (!inView(go.transform.position)) continue;
+            if (!inView(go.transform.position, eye)) continue;
             if (go.tag == "tile")
             {
                 if (board == null) board = new string[5, 5];

@@ -186,6 +186,14 @@ public static class scenes
         return panel;
     }
 
+    // The picker for level i + 1, five to a row
+    static GameObject level_picker(int i)
+    {
+        GameObject go = button("level_" + (i + 1).ToString("00"), -2.2f + 1.1f * (i % 5), 4f - 1.1f * (i / 5));
+        go.AddComponent<SpriteRenderer>();
+        return go;
+    }
+
     static void puzzle_menu()
     {
         GameObject panel = level_panel();
@@ -195,9 +203,7 @@ public static class scenes
         puzzle_start p = start.AddComponent<puzzle_start>();
         for (int i = 0; i < 25; i++)
         {
-            GameObject go = button("level_" + (i + 1).ToString("00"), -2.2f + 1.1f * (i % 5), 4f - 1.1f * (i / 5));
-            go.AddComponent<SpriteRenderer>();
-            puzzle_picker picker = go.AddComponent<puzzle_picker>();
+            puzzle_picker picker = level_picker(i).AddComponent<puzzle_picker>();
             picker.level_select = (i + 1).ToString("00");
             picker.p = p;
         }
@@ -212,9 +218,7 @@ public static class scenes
         challenge_start p = start.AddComponent<challenge_start>();
         for (int i = 0; i < 15; i++)
         {
-            GameObject go = button("level_" + (i + 1).ToString("00"), -2.2f + 1.1f * (i % 5), 4f - 1.1f * (i / 5));
-            go.AddComponent<SpriteRenderer>();
-            challenge_picker picker = go.AddComponent<challenge_picker>();
+            challenge_picker picker = level_picker(i).AddComponent<challenge_picker>();
             picker.level_select = (i + 1).ToString("00");
             picker.p = p;
         }
