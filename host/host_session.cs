@@ -159,7 +159,8 @@ public class host_session
             ParticleSystem particles = go.GetComponent<ParticleSystem>();
             if (particles != null) parts.Add(particles.emitted + " particles");
             if (go.GetComponent<BoxCollider>() != null) parts.Add("[tap]");
-            if (parts.Count > 0) output.WriteLine(go.name + ": " + string.Join(" ", parts));
+            Vector3 at = go.transform.position;
+            if (parts.Count > 0) output.WriteLine(go.name + ": " + string.Join(" ", parts) + " at " + at.x.ToString("0.##") + "," + at.y.ToString("0.##"));
         }
         if (board == null) return;
         for (int row = 0; row < 5; row++)

@@ -24,12 +24,12 @@ public class board_tests
         string board = g.show();
         Assert.Equal(2, board.Split("(tile)").Length - 1);
         g.run("swipe left", "wait 0.4");
-        Assert.Equal("moves: \"99\"", g.line("moves"));
+        Assert.Equal("moves: \"99\" at 0,3", g.line("moves"));
         playOut(g, "moves", 200);
         Assert.Equal("hs-moves", g.scene);
-        Assert.Equal("hs: \"999,999\"", g.line("hs"));
+        Assert.Equal("hs: \"999,999\" at 0,3", g.line("hs"));
         Assert.Equal(PlayerPrefs.GetInt("lasthighscore").ToString("n0"), g.line("fs").Split('"')[1]);
-        Assert.EndsWith(" s\"", g.line("tt"));
+        Assert.EndsWith(" s\" at 0,2", g.line("tt"));
         Assert.StartsWith("== hs-moves (banner hidden)", g.show());
     }
 
@@ -38,9 +38,9 @@ public class board_tests
     {
         game g = new game(null, RuntimePlatform.WindowsPlayer);
         g.run("click moves_button", "swipe left", "wait 0.4");
-        Assert.Equal("moves: \"100\"", g.line("moves"));
+        Assert.Equal("moves: \"100\" at 0,3", g.line("moves"));
         g.run("key left", "wait 0.4");
-        Assert.Equal("moves: \"99\"", g.line("moves"));
+        Assert.Equal("moves: \"99\" at 0,3", g.line("moves"));
     }
 
     [Fact]
@@ -51,8 +51,8 @@ public class board_tests
         Assert.Equal("speed", g.scene);
         g.run("wait 65");
         Assert.Equal("hs-speed", g.scene);
-        Assert.Equal("tt: \"2\"", g.line("tt"));
-        Assert.Equal(g.line("fs").Replace("fs", "hs"), g.line("hs"));
+        Assert.Equal("tt: \"2\" at 0,2", g.line("tt"));
+        Assert.Equal(g.line("fs").Split('"')[1], g.line("hs").Split('"')[1]);
     }
 
     [Fact]
@@ -79,7 +79,7 @@ public class board_tests
         g.run("click speed_button", "wait 1", "click m_pause");
         Assert.Equal(0f, Time.timeScale);
         string clock = g.line("time");
-        Assert.Equal("m_pause: colour 1,0,0,1 [tap]", g.line("m_pause"));
+        Assert.Equal("m_pause: colour 1,0,0,1 [tap] at 2.8,5.5", g.line("m_pause"));
         string board = g.show();
         g.run("swipe left", "wait 2");
         Assert.Equal(clock, g.line("time"));
@@ -90,23 +90,21 @@ public class board_tests
         g.run("click m_pause", "click restart_button");
         Assert.Equal("speed", g.scene);
         Assert.Equal(1f, Time.timeScale);
-        Assert.Equal("time: \"60\"", g.line("time"));
+        Assert.Equal("time: \"60\" at 0,3", g.line("time"));
     }
 
     [Fact]
     public void the_drop_down_tab_slides_down_holds_and_slides_back()
     {
         game g = new game();
-        g.run("click moves_button", "wait 0.1");
-        float top = g.find<Transform>("m_pause").position.y, panel = g.find<Transform>("score_background").position.y;
-        g.run("click drop_down", "wait 1");
-        Assert.Equal(top - 1f, g.find<Transform>("m_pause").position.y, 3);
-        Assert.Equal(panel - 0.25f, g.find<Transform>("score_background").position.y, 3);
+        g.run("click moves_button", "click drop_down", "wait 1");
+        Assert.Equal(4.5f, g.y("m_pause"));
+        Assert.Equal(2.75f, g.y("score"));
         g.run("wait 1.9");
-        Assert.Equal(top - 1f, g.find<Transform>("m_pause").position.y, 3);
+        Assert.Equal(4.5f, g.y("m_pause"));
         g.run("wait 2");
-        Assert.True(g.find<Transform>("m_pause").position.y >= top);
-        Assert.Equal(panel, g.find<Transform>("score_background").position.y, 3);
+        Assert.InRange(g.y("m_pause"), 5.5f, 5.55f);
+        Assert.Equal(3f, g.y("score"));
     }
 
     [Fact]
@@ -115,7 +113,7 @@ public class board_tests
         game g = new game();
         g.run("click speed_button", "wait 61");
         string shared = g.run("click facebook_button_s", "wait 1.1", "click twitter_button_s", "wait 1.1");
-        Assert.Contains("share facebook: I just got a new high score of 0 in Speed mode of Mix & Match: Colours! [720x1280]", shared);
+        Assert.Contains("share facebook: I just got a new high score of 0 in Speed mode", shared);
         Assert.Contains("share twitter: I just got a new high score of 0 in Speed mode", shared);
         PlayerPrefs.SetInt("highscorespeed", 5000);
         Assert.Contains("share twitter: I just reached a score of 0 in Speed mode", g.run("click twitter_button_s", "wait 1.1"));

@@ -27,15 +27,15 @@ public class challenge_tests
         Assert.Equal("challenge_menu", g.scene);
         Assert.Contains("level_02 can't be tapped", g.run("click level_02"));
         g.run("click level_01", "wait 1");
-        Assert.Equal("level_label: \"Stage 1: Seeing Red\"", g.line("level_label"));
-        Assert.Equal("type_label: \"Moves\"", g.line("type_label"));
-        Assert.Equal("description: \"Match 10 sets of red tiles in the fewest moves possible.\"", g.line("description"));
-        Assert.Equal("star_1: sprite star_blank", g.line("star_1"));
+        Assert.Equal("level_label: \"Stage 1: Seeing Red\" at 0,3", g.line("level_label"));
+        Assert.Equal("type_label: \"Moves\" at 0,2.5", g.line("type_label"));
+        Assert.Equal("description: \"Match 10 sets of red tiles in the fewest moves possible.\" at 0,2", g.line("description"));
+        Assert.Equal("star_1: sprite star_blank at -1.1,0", g.line("star_1"));
 
         File.WriteAllText(g.prefs, "challenge_01_score\ts\tm40\n");
         g = new game(g.prefs);
         g.run("click challenge_button", "click level_01", "wait 1");
-        Assert.Equal("star_3: sprite star", g.line("star_3"));
+        Assert.Equal("star_3: sprite star at 1.1,0", g.line("star_3"));
         g.run("click level_02", "click start");
         Assert.Equal("challenge_02", g.scene);
         Assert.Equal("02", PlayerPrefs.GetString("active_challenge"));
@@ -52,8 +52,8 @@ public class challenge_tests
         string moves = PlayerPrefs.GetString("challenge_score");
         Assert.StartsWith("Moves: ", moves);
         Assert.Equal("m" + moves.Substring(7), PlayerPrefs.GetString("challenge_01_score"));
-        Assert.Equal("result: \"" + moves + "\"", g.line("result"));
-        Assert.Equal("star_3: sprite star", g.line("star_3"));
+        Assert.Equal("result: \"" + moves + "\" at 0,0", g.line("result"));
+        Assert.Equal("star_3: sprite star at 1.1,2", g.line("star_3"));
         Assert.StartsWith("tip: \"", g.line("tip"));
     }
 
@@ -62,7 +62,7 @@ public class challenge_tests
     {
         game g = stage(new game(), "background challenge_mixmatch moves_mode true", "moves moves_handler starting_moves 3",
             "moves moves_handler decrease_mode true");
-        Assert.Equal("moves: \"3\"", g.line("moves"));
+        Assert.Equal("moves: \"3\" at 0,3", g.line("moves"));
         g.run("swipe left", "wait 0.4", "swipe right", "wait 0.4");
         Assert.Equal("challenge_01", g.scene);
         g.run("swipe left", "wait 0.4");

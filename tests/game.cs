@@ -43,5 +43,12 @@ public class game : IDisposable
         return null;
     }
 
+    // The world y that `show` prints at the end of one object's line
+    public float y(string name)
+    {
+        string l = line(name);
+        return float.Parse(l.Substring(l.LastIndexOf(',') + 1));
+    }
+
     public void Dispose() { }
 }

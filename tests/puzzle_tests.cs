@@ -32,11 +32,11 @@ public class puzzle_tests
         game g = new game();
         g.run("click puzzle_button", "click start");
         Assert.Equal("puzzle_menu", g.scene);
-        Assert.Equal("level_02: colour 0.5,0.5,0.5,1", g.line("level_02"));
+        Assert.Equal("level_02: colour 0.5,0.5,0.5,1 at -1.1,4", g.line("level_02"));
         Assert.Contains("level_02 can't be tapped", g.run("click level_02"));
         g.run("click level_01", "wait 1");
-        Assert.Equal("level_label: \"Puzzle 01\"", g.line("level_label"));
-        Assert.Equal("best_score: \"Not Completed\"", g.line("best_score"));
+        Assert.Equal("level_label: \"Puzzle 01\" at 0,3", g.line("level_label"));
+        Assert.Equal("best_score: \"Not Completed\" at 0,1", g.line("best_score"));
         Assert.NotNull(g.line("arrow_back"));
         Assert.Null(g.line("arrow_left"));
         g.run("click back", "wait 1");
@@ -47,11 +47,11 @@ public class puzzle_tests
         File.WriteAllText(g.prefs, "puzzle_01_score\ts\tm2\n");
         g = new game(g.prefs);
         g.run("click puzzle_button", "click level_02", "wait 1");
-        Assert.Equal("level_label: \"Puzzle 02\"", g.line("level_label"));
+        Assert.Equal("level_label: \"Puzzle 02\" at 0,3", g.line("level_label"));
         Assert.DoesNotContain("[tap]", g.line("level_03"));
         g.run("click level_01");
-        Assert.Equal("best_score: \"Least Moves: 2\"", g.line("best_score"));
-        Assert.Equal("star_3: sprite star", g.line("star_3"));
+        Assert.Equal("best_score: \"Least Moves: 2\" at 0,1", g.line("best_score"));
+        Assert.Equal("star_3: sprite star at 1.1,0", g.line("star_3"));
         g.run("click start");
         Assert.Equal("puzzle_01", g.scene);
         Assert.Equal("01", PlayerPrefs.GetString("active_puzzle"));
@@ -65,8 +65,8 @@ public class puzzle_tests
         Assert.Equal("| red(tile)           | red(tile)           | .                   | .                   | .                   |", row(g, 0));
         g.run("swipe left", "wait 1");
         Assert.Equal("puzzle_rating", g.scene);
-        Assert.Equal("score: \"Moves: 1\"", g.line("score"));
-        Assert.Equal("star_3: sprite star", g.line("star_3"));
+        Assert.Equal("score: \"Moves: 1\" at 0,1", g.line("score"));
+        Assert.Equal("star_3: sprite star at 1.1,2", g.line("star_3"));
         Assert.StartsWith("tip: \"", g.line("tip"));
         Assert.Equal("m1", PlayerPrefs.GetString("puzzle_01_score"));
     }
@@ -143,7 +143,7 @@ public class puzzle_tests
         }
         game match = level("ggNNN", "bNNNN");
         match.run("swipe left", "wait 0.5");
-        Assert.Equal("score: \"300\"", match.line("score"));
+        Assert.Equal("score: \"300\" at -2,3", match.line("score"));
     }
 
     [Fact]
@@ -156,6 +156,6 @@ public class puzzle_tests
             g.run("swipe left", "wait 0.5");
             seen[i] = g.line("multiplier");
         }
-        Assert.Equal(new[] { "multiplier: \"2\"", "multiplier: \"2\"", "multiplier: \"1\"", "multiplier: \"1\"" }, seen);
+        Assert.Equal(new[] { "multiplier: \"2\" at 2,3", "multiplier: \"2\" at 2,3", "multiplier: \"1\" at 2,3", "multiplier: \"1\" at 2,3" }, seen);
     }
 }

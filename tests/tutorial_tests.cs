@@ -16,7 +16,7 @@ public class tutorial_tests
             if (g.scene != "tutorial") break;
             string hint = g.line("hint_arrow");
             arrow |= hint != null;
-            turned |= hint != null && hint.EndsWith("turned 90");
+            turned |= hint != null && hint.EndsWith("turned 90 at 0,-4.5");
             dimmed |= g.find<UILabel>("next_label").gradientTop.a < 0.2f;
             pulsed |= g.find<SpriteRenderer>("next_highlight").color.a > 0.2f;
             g.run("swipe left", "wait 0.6", "swipe up", "wait 0.6");
@@ -51,7 +51,7 @@ public class tutorial_tests
         Assert.False(PlayerPrefs.HasKey("endless_tutorial"));
         g.run("swipe right", "wait 1");
         Assert.Contains(GameObject.FindGameObjectsWithTag("tile"), t => t.transform.position.x < 10f && t.GetComponent<SpriteRenderer>().color == new Color(0.45f, 0.45f, 0.45f));
-        Assert.Equal("score: \"100\"", g.line("score"));
+        Assert.Equal("score: \"100\" at -2,3", g.line("score"));
         g.run("click background", "wait 0.5", "click background");
         Assert.Equal("endless", g.scene);
         Assert.Equal(1, PlayerPrefs.GetInt("endless_tutorial"));
