@@ -320,7 +320,8 @@ public static class scenes
 
     static void credits()
     {
-        label("credits_text", 0f, -6f, "Mix & Match: Colours\nThanks for playing!").AddComponent<scroll_menu>();
+        // The credits lived in Unity's scene, which is not here: placeholder text
+        label("credits_text", 0f, -6f, "Credits\nThanks for playing!").AddComponent<scroll_menu>();
         button("credits_tap", 0f, 0f).AddComponent<menu_listener>();
     }
 
