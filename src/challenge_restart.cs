@@ -36,6 +36,7 @@ public class challenge_restart : MonoBehaviour
 		{
 
 			//reload the level
+			Time.timeScale = 1;
 			Application.LoadLevel("challenge_" + PlayerPrefs.GetString("active_challenge"));
 		}
 	}

@@ -16,11 +16,10 @@ public class pause_button : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		// The colour check keeps a red pause tint from being reset; once resumed, only non-red
-		// colours go back to white.
+		// Red while paused; once resumed, any tint goes back to white.
 		if(paused)
 			GetComponent<SpriteRenderer>().color = new Color(1f, 0f, 0f, 1f);
-		else if(GetComponent<SpriteRenderer>().color.r != 1f)
+		else if(GetComponent<SpriteRenderer>().color != Color.white)
 			GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1f);
 	}
 	

@@ -22,6 +22,7 @@ public class puzzle_restart : MonoBehaviour {
         // The click sound plays even when the reload is ignored.
         if (timer > 1.0f)
         {
+            Time.timeScale = 1;
             Application.LoadLevel("puzzle_" + PlayerPrefs.GetString("active_puzzle"));
         }
     }
