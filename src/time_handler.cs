@@ -49,17 +49,15 @@ public class time_handler : MonoBehaviour {
         if (notify)
         {
             // At 200 units per second the size falls from 500 to the 250 floor in about 1.25
-            // seconds, and reaching that floor ends the effect.
+            // seconds; the effect ends once the colours are back too.
             font_float -= 200 * Time.deltaTime; //逐渐减小
             if (font_float < 250.0f)
             {
                 font_float = 250.0f; //防止过小
-                notify = false; //这里结束
             }
             GetComponent<UILabel>().fontSize = Mathf.RoundToInt(font_float); //显示字体大小
             // The colour only starts fading back once the size drops below 400, about half a
-            // second in. If the size hits 250 first, notify turns off and the fade stops where it
-            // is.
+            // second in.
             if (font_float < 400.0f)
             {
                 //变回原来颜色
@@ -67,8 +65,7 @@ public class time_handler : MonoBehaviour {
                 //渐变红
                 if (c.r < color_top.r)
                 {
-                    // A full channel step of 1.0 takes about 1.5 seconds at 0.65 per second, so
-                    // the colour is usually not fully restored before the size reaches its floor.
+                    // A full channel step of 1.0 takes about 1.5 seconds at 0.65 per second.
                     c.r += 0.65f * Time.deltaTime;
                     // Each channel is clamped to the saved colour so it cannot overshoot and flip
                     // direction on the next frame.
@@ -141,6 +138,8 @@ public class time_handler : MonoBehaviour {
                 }
                 //复制回来
                 GetComponent<UILabel>().gradientBottom = c;
+                //这里结束
+                if (font_float == 250.0f && c == color_bottom && GetComponent<UILabel>().gradientTop == color_top) { notify = false; }
             }
         }
 
