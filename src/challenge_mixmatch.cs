@@ -442,13 +442,13 @@ public class challenge_mixmatch : MonoBehaviour
 								challenge_details details = new challenge_details ();
 								string prefs_string = "challenge_" + PlayerPrefs.GetString ("active_challenge") + "_score";
 								if (PlayerPrefs.HasKey (prefs_string)) {
-										if (details.getScoreInt ("challenge_" + PlayerPrefs.GetString ("active_challenge")) < multiplier.getMultiplier ()) {
-												PlayerPrefs.SetString (prefs_string, "x" + multiplier.getMultiplier ().ToString ());
+										if (details.getScoreInt ("challenge_" + PlayerPrefs.GetString ("active_challenge")) < max_multiplier) {
+												PlayerPrefs.SetString (prefs_string, "x" + max_multiplier.ToString ());
 										}
 								} else {
-										PlayerPrefs.SetString (prefs_string, "x" + multiplier.getMultiplier ().ToString ());
+										PlayerPrefs.SetString (prefs_string, "x" + max_multiplier.ToString ());
 								}
-								PlayerPrefs.SetString ("challenge_score", "Max Multiplier: " + multiplier.getMultiplier ().ToString ());	
+								PlayerPrefs.SetString ("challenge_score", "Max Multiplier: " + max_multiplier.ToString ());	
 						}
 				} else {
 						//ends when mixes are 0 - moves matter (and also multiplier)
