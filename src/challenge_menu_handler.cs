@@ -25,8 +25,8 @@ public class challenge_menu_handler : MonoBehaviour {
 		if(!show_menu && transform.position.x != 10) {
 			Vector3 position = transform.position;
 			position.x += Time.unscaledDeltaTime*20;
-			if(position.x > 7)
-				position.x = 7;
+			if(position.x > 10)
+				position.x = 10;
 			transform.position = position;
 		}
 	}

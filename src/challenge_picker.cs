@@ -45,7 +45,7 @@ public class challenge_picker : MonoBehaviour {
 		if(PlayerPrefs.HasKey(level_string) || level_select == "01")
 		{
 	        // Unlocked tiles get a random colour from the table below.
-	        int rand_colour = Random.Range(0, 11);
+	        int rand_colour = Random.Range(0, 12);
 	        switch (rand_colour)
 	        {
 		        case 0:

@@ -59,7 +59,7 @@ public class challenge_rating_screen : MonoBehaviour
     /// </summary>
     private string getRandomTip()
     {
-        switch (Random.Range(0, 15))
+        switch (Random.Range(0, 16))
         {
             case 0:
                 return "Tip: Mixing tiles increases your multiplier. A higher multiplier means more points!";

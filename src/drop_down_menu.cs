@@ -135,6 +135,10 @@ public class drop_down_menu : MonoBehaviour
                     Vector3 temp_pos = GameObject.Find("m_pause").transform.position;
                     // Slides back at 2.2 u/s, slightly slower than it dropped.
                     temp_pos.y += 2.2f * Time.unscaledDeltaTime; //move at 2.2 u/s
+                    if (temp_pos.y > start_pos.y)
+                    {
+                        temp_pos.y = start_pos.y;
+                    }
                     GameObject.Find("m_pause").transform.position = temp_pos;
                 }
 

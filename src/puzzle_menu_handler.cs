@@ -20,12 +20,11 @@ public class puzzle_menu_handler : MonoBehaviour {
 				transform.position = t;
 			}
 		} else {
-			// Hiding stops at x = 7, so the check against 10 never stops the update; it just holds
-			// at 7.
+			// Hiding stops at x = 10.
 			if (transform.position.x != 10.0f) {
 				Vector3 t = transform.position;
 				t.x += Time.unscaledDeltaTime*20;
-				if (t.x > 7.0f) { t.x = 7.0f; }
+				if (t.x > 10.0f) { t.x = 10.0f; }
 				transform.position = t;
 			}
 		}

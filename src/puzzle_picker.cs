@@ -24,7 +24,7 @@ public class puzzle_picker : MonoBehaviour {
         if (PlayerPrefs.HasKey(x) || level_select == "01")
         {
             // The colours are the same table as random_colour and tile.getColor.
-            int random = Random.Range(0, 11);
+            int random = Random.Range(0, 12);
             switch (random)
             {
                 case 0:

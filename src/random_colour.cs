@@ -6,8 +6,8 @@ using UnityEngine;
 public class random_colour : MonoBehaviour {
 
 	void Start () {
-        // Random.Range with int bounds excludes 11, so the result is always from 0 to 10.
-        int random = Random.Range(0, 11);
+        // Random.Range with int bounds excludes 12, so the result is from 0 to 11.
+        int random = Random.Range(0, 12);
         switch (random)
         {
             // These colours must match tile.getColor exactly, or it cannot name them.

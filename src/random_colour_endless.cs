@@ -8,8 +8,8 @@ public class random_colour_endless : MonoBehaviour {
         if (GameObject.Find("iap_master").GetComponent<iap_handler>().Check_Purchase())
         {
             // Paid version: random colours
-            int random = Random.Range(0, 11);
-            // The colours are the same table as random_colour, with the same 0 to 10 range.
+            int random = Random.Range(0, 12);
+            // The colours are the same table as random_colour, with the same 0 to 11 range.
             switch (random)
             {
                 case 0:

@@ -47,8 +47,8 @@ public class rating_screen : MonoBehaviour {
 
     string getRandomTip()
     {
-        // Random.Range excludes the upper bound, so r runs from 0 to 14.
-        int r = Random.Range(0,15);
+        // Random.Range excludes the upper bound, so r runs from 0 to 15.
+        int r = Random.Range(0,16);
         switch (r)
         {
             case 0:
