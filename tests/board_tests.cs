@@ -49,6 +49,9 @@ public class board_tests
         game g = new game();
         g.run("click speed_button", "swipe left", "wait 0.4", "swipe right", "wait 0.4");
         Assert.Equal("speed", g.scene);
+        g.find<time_handler>("time").addSecond();
+        g.run("wait 2.5");
+        Assert.Equal(Color.white, g.find<UILabel>("time").gradientTop);
         g.run("wait 65");
         Assert.Equal("hs-speed", g.scene);
         Assert.Equal("tt: \"2\" at 0,2", g.line("tt"));
@@ -86,6 +89,7 @@ public class board_tests
         Assert.Equal(board.Substring(board.IndexOf('|')), g.show().Substring(board.IndexOf('|')));
         g.run("click m_pause", "wait 2");
         Assert.Equal(1f, Time.timeScale);
+        Assert.Equal("m_pause: colour 1,1,1,1 [tap] at 2.8,5.5", g.line("m_pause"));
         Assert.NotEqual(clock, g.line("time"));
         g.run("click m_pause", "click restart_button");
         Assert.Equal("speed", g.scene);
@@ -103,7 +107,7 @@ public class board_tests
         g.run("wait 1.9");
         Assert.Equal(4.5f, g.y("m_pause"));
         g.run("wait 2");
-        Assert.InRange(g.y("m_pause"), 5.5f, 5.55f);
+        Assert.Equal(5.5f, g.y("m_pause"));
         Assert.Equal(3f, g.y("score"));
     }
 

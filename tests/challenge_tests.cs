@@ -83,6 +83,8 @@ public class challenge_tests
         Assert.Equal("rating", g.scene);
         g.run("wait 1", "click challenge_restart");
         Assert.Equal("challenge_01", g.scene);
+        g.run("wait 2.1", "click m_pause", "click challenge_restart");
+        Assert.Equal(1f, Time.timeScale);
         g.run("swipe left", "wait 0.4", "wait 1.1", "click challenge_next");
         Assert.Equal("challenge_02", g.scene);
         Assert.Equal("02", PlayerPrefs.GetString("active_challenge"));
@@ -109,6 +111,17 @@ public class challenge_tests
             Assert.Equal("rating", g.scene);
             Assert.StartsWith("Moves: ", PlayerPrefs.GetString("challenge_score"));
         }
+
+        // A mix-count stage without multiplier mode ends on a full board and records its peak
+        game m = stage(new game(), "mixmatch mixmatch_handler mix_increment true", "background challenge_mixmatch can_match false",
+            "background challenge_mixmatch can_mix_orange false", "background challenge_mixmatch can_mix_purple false");
+        int peak = 1;
+        for (int swipes = 0; m.scene == "challenge_01" && swipes < 400; swipes++)
+        {
+            m.run(turns[swipes % 4], "wait 0.4");
+            if (m.scene == "challenge_01") peak = System.Math.Max(peak, int.Parse(m.line("multiplier").Split('"')[1]));
+        }
+        Assert.Equal("Max Multiplier: " + peak, PlayerPrefs.GetString("challenge_score"));
     }
 
     [Fact]

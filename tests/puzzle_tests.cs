@@ -79,6 +79,8 @@ public class puzzle_tests
         Assert.Equal("puzzle_rating", g.scene);
         g.run("wait 1", "click puzzle_restart");
         Assert.Equal("puzzle_01", g.scene);
+        g.run("wait 1.1", "click m_pause", "click puzzle_restart");
+        Assert.Equal(1f, Time.timeScale);
         solve(g);
         g.run("wait 1.1", "click puzzle_next");
         Assert.Equal("puzzle_02", g.scene);
