@@ -660,7 +660,7 @@ public class challenge_mixmatch : MonoBehaviour
 								// Columns run from x=-2.2 to 2.2 and rows from y=0.9 down to -3.5,
 								// with a 1.1 step between cells. The first index is the column (x)
 								// and the second is the row.
-								grid_vectors [ii, jj] = new Vector3 (-2.2f + (1.1f) * (float)ii, (0.9f - (1.1f) * (float)jj), -1f);
+								grid_vectors [ii, jj] = new Vector3 (-2.2f + 1.1f * ii, 0.9f - 1.1f * jj, -1f);
 								grid [ii, jj] = -1;
 								new_grid [ii, jj] = -1;
 						}

@@ -438,7 +438,7 @@ public class puzzle_master : MonoBehaviour {
 			for (int j = 0; j < 5; j++) {
 				// Cells are 1.1 units apart starting at (-2.2, 0.9), so column 4 sits at x = 2.2
 				// and row 4 at y = -3.5; z = -1 puts tiles in front.
-				grid_vectors[i,j] = new Vector3 (-2.2f + (i*1.1f), 0.9f - (j*1.1f), 0.0f - 1.0f);
+				grid_vectors[i,j] = new Vector3 (-2.2f + (i*1.1f), 0.9f - (j*1.1f), -1.0f);
 				grid [i,j] = -1;
 				new_grid [i,j] = -1;
 			}
