@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class tutorial_button : MonoBehaviour
 {
-	public tutorial_button()
-	{
-	}
-
 	// Use this for initialization
 	void Start()
 	{

@@ -49,10 +49,6 @@ public class tutorial_endless : MonoBehaviour
 	public Color dark_green;
 	public Color brown;
 
-	public tutorial_endless()
-	{
-	}
-
 	// Use this for initialization
 	void Start()
 	{

@@ -7,10 +7,6 @@ public class twitter_button_e : MonoBehaviour
 	private bool must_capture;
 	private Texture2D screenshot;
 
-	public twitter_button_e()
-	{
-	}
-
 	// Use this for initialization
 	void Start()
 	{

@@ -6,10 +6,6 @@ public class twitter_button_m : MonoBehaviour
 
 	private Texture2D screenshot;
 
-	public twitter_button_m()
-	{
-	}
-
 	// Use this for initialization
 	void Start()
 	{

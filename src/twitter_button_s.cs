@@ -6,10 +6,6 @@ public class twitter_button_s : MonoBehaviour
 
 	private Texture2D screenshot;
 
-	public twitter_button_s()
-	{
-	}
-
 	// Use this for initialization
 	void Start()
 	{
